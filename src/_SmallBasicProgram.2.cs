@@ -630,9 +630,6 @@ internal sealed partial class _SmallBasicProgram
               {
                 ellnum = Text.GetSubText(list[item], 8, 1);
               }
-              // In this action the ellipse number is lowered by 3 before it is used, so "Ellipse5"
-              // becomes "ell[2]".
-              ellnum = ellnum - 3;
               list[item] = "ell[" + ellnum + "]";
             }
             else if (Text.StartsWith(list[item], "Rectangle") )

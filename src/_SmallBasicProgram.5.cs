@@ -1,7 +1,6 @@
 using System;
 using System.Resources;
 using Microsoft.SmallBasic.Library;
-using iCode;
 internal sealed partial class _SmallBasicProgram
 {
     /// <summary>

@@ -3,8 +3,6 @@ using Microsoft.SmallBasic.Library.Internal;
 
 internal sealed partial class _SmallBasicProgram
 {
-    private static Primitive shapesc;
-    private static Primitive shapesn;
     private static Primitive x1;
     private static Primitive x2;
     private static Primitive x3;
@@ -80,13 +78,19 @@ internal sealed partial class _SmallBasicProgram
     private static Primitive rectx;
     private static Primitive recty;
 
+    [System.STAThread]
+    private static void Main()
+    {
+        _Main();
+    }
+
     internal static void _Main()
     {
         SmallBasicApplication.BeginProgram();
         GraphicsWindow.Title = "GUI Designer v2.1.5";
         // The shape counters start at zero, and pen drawing starts turned off.
-        shapesc = 0;
-        shapesn = "";
+        shapec = 0;
+        shapen = "";
         x1 = 0;
         x2 = 0;
         x3 = 0;
