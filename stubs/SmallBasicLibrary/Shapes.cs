@@ -67,6 +67,7 @@ namespace Microsoft.SmallBasic.Library
             if (control != null)
             {
                 GraphicsWindow.items.Remove(control.Name);
+                control.Hide();
                 control.Dispose();
             }
         }
@@ -118,7 +119,7 @@ namespace Microsoft.SmallBasic.Library
         }
     }
 
-    /// <summary>A shape: a control cut to its outline, taking the pen, brush and font in force when added.</summary>
+    /// <summary>A shape: a control drawn with its outline, taking the pen, brush and font in force when added.</summary>
     internal sealed class Shape : Control
     {
         private readonly string kind;
@@ -146,6 +147,8 @@ namespace Microsoft.SmallBasic.Library
                 T = top;
             }
             this.corners = corners;
+            SetStyle(ControlStyles.SupportsTransparentBackColor | ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
+            BackColor = Color.Transparent;
             Font = GraphicsWindow.Font;
             Place(L, T, width, height);
         }
@@ -186,29 +189,50 @@ namespace Microsoft.SmallBasic.Library
             turn.Translate(-box.X, -box.Y);
             path.Transform(turn);
             outline = path;
-            Bounds = new Rectangle((int)(L + box.X), (int)(T + box.Y), (int)System.Math.Ceiling(box.Width), (int)System.Math.Ceiling(box.Height));
-            Region = new Region(path);
-            Invalidate();
+            var before = Bounds;
+            Bounds = new Rectangle((int)(L + box.X), (int)(T + box.Y), (int)System.Math.Ceiling(box.Width) + 1, (int)System.Math.Ceiling(box.Height) + 1);
+            Parent?.Invalidate(Rectangle.Union(before, Bounds), true);
         }
 
         protected override void OnTextChanged(System.EventArgs e) => Place(L, T, W, H);
 
-        protected override void OnPaint(PaintEventArgs e)
+        protected override void OnVisibleChanged(System.EventArgs e) => Parent?.Invalidate(Bounds, true);
+
+        /// <summary>Around its outline a shape shows what lies beneath: the window, then the shapes below it.</summary>
+        protected override void OnPaintBackground(PaintEventArgs e)
+        {
+            base.OnPaintBackground(e);
+            var below = Parent.Controls.OfType<Shape>().Where(shape => shape.Visible && Parent.Controls.GetChildIndex(shape) > Parent.Controls.GetChildIndex(this));
+            foreach (var shape in below.Reverse().Where(shape => shape.Bounds.IntersectsWith(Bounds)))
+            {
+                var state = e.Graphics.Save();
+                e.Graphics.TranslateTransform(shape.Left - Left, shape.Top - Top);
+                shape.Draw(e.Graphics);
+                e.Graphics.Restore(state);
+            }
+        }
+
+        protected override void OnPaint(PaintEventArgs e) => Draw(e.Graphics);
+
+        private void Draw(Graphics g)
         {
             var alpha = Opacity * 255 / 100;
-            e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
+            g.SmoothingMode = SmoothingMode.AntiAlias;
             if (Image != null)
             {
                 var fade = new ImageAttributes();
                 fade.SetColorMatrix(new ColorMatrix { Matrix33 = Opacity / 100f });
-                e.Graphics.DrawImage(Image, Rectangle.Round(outline.GetBounds()), 0, 0, Image.Width, Image.Height, GraphicsUnit.Pixel, fade);
+                g.DrawImage(Image, Rectangle.Round(outline.GetBounds()), 0, 0, Image.Width, Image.Height, GraphicsUnit.Pixel, fade);
                 return;
             }
-            e.Graphics.FillPath(new SolidBrush(Color.FromArgb(alpha, kind == "Line" ? pen : brush)), outline);
+            g.FillPath(new SolidBrush(Color.FromArgb(alpha, kind == "Line" ? pen : brush)), outline);
             if (kind != "Line" && kind != "Text")
             {
-                // The region cuts the outer half of the stroke, leaving the pen's width inside the shape.
-                e.Graphics.DrawPath(new Pen(Color.FromArgb(alpha, pen), penWidth * 2), outline);
+                // Clipped to the outline, the doubled stroke leaves the pen's width inside the shape.
+                var state = g.Save();
+                g.SetClip(outline, CombineMode.Intersect);
+                g.DrawPath(new Pen(Color.FromArgb(alpha, pen), penWidth * 2), outline);
+                g.Restore(state);
             }
         }
 

@@ -1,0 +1,106 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Windows.Forms;
+using Microsoft.SmallBasic.Library;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Runs the designer as its Main does, and acts on it as a user would.</summary>
+internal static class Designer
+{
+    internal static Form Window => Application.OpenForms.Cast<Form>().First(form => !form.Modal);
+
+    internal static string Source => typeof(_SmallBasicProgram).GetField("sbcode", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null).ToString();
+
+    /// <summary>Starts the designer, runs the steps once it waits for the user, then closes it.</summary>
+    internal static void Run(Action steps, string textWindowInput = "")
+    {
+        Exception failure = null;
+        EventHandler idle = null;
+        idle = (sender, e) =>
+        {
+            Application.Idle -= idle;
+            try
+            {
+                steps();
+            }
+            catch (Exception error)
+            {
+                failure = error;
+            }
+            Window.Close();
+        };
+        Application.Idle += idle;
+        Console.SetIn(new StringReader(textWindowInput));
+        _SmallBasicProgram._Main();
+        if (failure != null)
+        {
+            ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+    }
+
+    internal static Control Item(string name) => Window.Controls[name];
+
+    /// <summary>Clicks a toolbar button by its number in the toolbar, 1 to 18.</summary>
+    internal static void Tool(int number) => Click("Button" + number);
+
+    internal static void Click(string buttonName) => ((Button)Item(buttonName)).PerformClick();
+
+    internal static void MouseMove(int x, int y) => Mouse("OnMouseMove", MouseButtons.None, x, y);
+
+    internal static void MouseDown(int x, int y) => Mouse("OnMouseDown", MouseButtons.Left, x, y);
+
+    internal static void MouseUp(int x, int y) => Mouse("OnMouseUp", MouseButtons.Left, x, y);
+
+    /// <summary>A click on the canvas: the pointer moves there, the button goes down and up.</summary>
+    internal static void ClickAt(int x, int y)
+    {
+        MouseMove(x, y);
+        MouseDown(x, y);
+        MouseUp(x, y);
+    }
+
+    internal static void Key(Keys key) =>
+        typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Window, new object[] { new KeyEventArgs(key) });
+
+    /// <summary>Answers the dialogs that open next, one step each, as a user would.</summary>
+    internal static void Answer(params Action<Form>[] steps)
+    {
+        var timer = new Timer { Interval = 20 };
+        var next = 0;
+        timer.Tick += (sender, e) =>
+        {
+            var dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(form => form.Modal && form.Visible);
+            if (dialog != null)
+            {
+                timer.Enabled = ++next < steps.Length;
+                steps[next - 1](dialog);
+            }
+        };
+        timer.Start();
+    }
+
+    /// <summary>Types a line into the dialog's text field and presses Enter.</summary>
+    internal static Action<Form> Type(string text) => dialog =>
+    {
+        dialog.Controls.OfType<TextBox>().First().Text = text;
+        dialog.AcceptButton.PerformClick();
+    };
+
+    internal static Action<Form> Press(string button) => dialog => dialog.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
+
+    /// <summary>Draws with a shape tool: a click, a move to size it, a click.</summary>
+    internal static void Drag(int tool, int x, int y, int toX, int toY)
+    {
+        Tool(tool);
+        ClickAt(x, y);
+        MouseMove(toX, toY);
+        ClickAt(toX, toY);
+    }
+
+    private static void Mouse(string what, MouseButtons button, int x, int y) =>
+        typeof(Control).GetMethod(what, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Window, new object[] { new MouseEventArgs(button, 1, x, y, 0) });
+}
