@@ -190,7 +190,7 @@ namespace Microsoft.SmallBasic.Library
             path.Transform(turn);
             outline = path;
             var before = Bounds;
-            Bounds = new Rectangle((int)(L + box.X), (int)(T + box.Y), (int)System.Math.Ceiling(box.Width) + 1, (int)System.Math.Ceiling(box.Height) + 1);
+            Bounds = new Rectangle((int)(L + box.X), (int)(T + box.Y), (int)System.Math.Ceiling(box.Width), (int)System.Math.Ceiling(box.Height));
             Parent?.Invalidate(Rectangle.Union(before, Bounds), true);
         }
 
