@@ -10,7 +10,7 @@ namespace Proceess
         /// <summary>Compiles a .sb file into an .exe beside it, with the compiler built beside the program, and waits.</summary>
         public static void Compile(Primitive path)
         {
-            var compiler = new ProcessStartInfo(AppDomain.CurrentDomain.BaseDirectory + "SmallBasicCompiler.exe", "\"" + Local(path) + "\"") { UseShellExecute = false };
+            var compiler = new ProcessStartInfo(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SmallBasicCompiler.exe"), "\"" + Local(path) + "\"") { UseShellExecute = false };
             using (var run = System.Diagnostics.Process.Start(compiler))
             {
                 run.WaitForExit();

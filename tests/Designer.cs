@@ -4,7 +4,6 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Windows.Forms;
-using Microsoft.SmallBasic.Library;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -15,8 +14,9 @@ internal static class Designer
 
     internal static string Source => typeof(_SmallBasicProgram).GetField("sbcode", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null).ToString();
 
-    /// <summary>Starts the designer, runs the steps once it waits for the user, then closes it.</summary>
-    internal static void Run(Action steps, string textWindowInput = "")
+    /// <summary>Starts the designer, runs the steps once it waits for the user, then closes it; gives what
+    /// the text window showed.</summary>
+    internal static string Run(Action steps, string textWindowInput = "")
     {
         Exception failure = null;
         EventHandler idle = null;
@@ -34,12 +34,17 @@ internal static class Designer
             Window.Close();
         };
         Application.Idle += idle;
+        var output = new StringWriter();
+        var console = Console.Out;
         Console.SetIn(new StringReader(textWindowInput));
+        Console.SetOut(output);
         _SmallBasicProgram._Main();
+        Console.SetOut(console);
         if (failure != null)
         {
             ExceptionDispatchInfo.Capture(failure).Throw();
         }
+        return output.ToString();
     }
 
     internal static Control Item(string name) => Window.Controls[name];
@@ -89,6 +94,18 @@ internal static class Designer
         dialog.Controls.OfType<TextBox>().First().Text = text;
         dialog.AcceptButton.PerformClick();
     };
+
+    /// <summary>Types into the field beside or below a label of the dialog.</summary>
+    internal static void Fill(Form dialog, string label, string text)
+    {
+        var caption = dialog.Controls.OfType<Label>().First(l => l.Text == label);
+        var field = dialog.Controls.Cast<Control>().Where(control => control is TextBox || control is ComboBox)
+            .Where(box => Math.Abs(box.Top - caption.Top) < 5 && box.Left > caption.Left || Math.Abs(box.Left - caption.Left) < 5 && box.Top > caption.Top)
+            .OrderBy(box => box.Left + box.Top).First();
+        field.Focus();
+        typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(field, new object[] { new KeyPressEventArgs(text[0]) });
+        field.Text = text;
+    }
 
     internal static Action<Form> Press(string button) => dialog => dialog.Controls.OfType<Button>().First(b => b.Text == button).PerformClick();
 

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using static Designer;
@@ -74,16 +73,4 @@ public class SettingsTests
         Fill(dialog, "Blue:", blue.ToString());
         Press("OK")(dialog);
     };
-
-    /// <summary>Types into the field beside or below a label of the dialog.</summary>
-    private static void Fill(Form dialog, string label, string text)
-    {
-        var caption = dialog.Controls.OfType<Label>().First(l => l.Text == label);
-        var field = dialog.Controls.OfType<TextBox>()
-            .Where(box => Math.Abs(box.Top - caption.Top) < 5 && box.Left > caption.Left || Math.Abs(box.Left - caption.Left) < 5 && box.Top > caption.Top)
-            .OrderBy(box => box.Left + box.Top).First();
-        field.Focus();
-        typeof(Control).GetMethod("OnKeyPress", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(field, new object[] { new KeyPressEventArgs(text[0]) });
-        field.Text = text;
-    }
 }
