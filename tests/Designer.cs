@@ -49,6 +49,18 @@ internal static class Designer
 
     internal static Control Item(string name) => Window.Controls[name];
 
+    /// <summary>What the window paints beneath its shapes and controls.</summary>
+    internal static System.Drawing.Bitmap Canvas()
+    {
+        var picture = new System.Drawing.Bitmap(Window.ClientSize.Width, Window.ClientSize.Height);
+        using (var graphics = System.Drawing.Graphics.FromImage(picture))
+        {
+            graphics.Clear(Window.BackColor);
+            typeof(Control).GetMethod("OnPaint", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Window, new object[] { new PaintEventArgs(graphics, Window.ClientRectangle) });
+        }
+        return picture;
+    }
+
     /// <summary>Clicks a toolbar button by its number in the toolbar, 1 to 18.</summary>
     internal static void Tool(int number) => Click("Button" + number);
 

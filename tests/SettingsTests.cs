@@ -23,6 +23,7 @@ public class SettingsTests
             Item("Rectangle2").DrawToBitmap(picture, new Rectangle(0, 0, 60, 40));
             Assert.Equal(Color.Red.ToArgb(), picture.GetPixel(30, 20).ToArgb());
             Assert.Equal(Color.Blue.ToArgb(), picture.GetPixel(4, 20).ToArgb());
+            Assert.Equal(Color.FromArgb(0xB1, 0xCA, 0xCA).ToArgb(), Canvas().GetPixel(62, 22).ToArgb());
             Assert.Contains("GraphicsWindow.BrushColor = \"#FF0000\"\nGraphicsWindow.PenColor = \"#0000FF\"\nGraphicsWindow.PenWidth = 6\n", Source);
         });
     }

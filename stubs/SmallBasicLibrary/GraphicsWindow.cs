@@ -86,19 +86,19 @@ namespace Microsoft.SmallBasic.Library
         // Draw* and Fill* paint on the window beneath the shapes. Outlines take the brush colour in
         // force, as the designer's toolbar previews expect.
         public static void DrawEllipse(Primitive x, Primitive y, Primitive width, Primitive height) =>
-            Draw((g, b) => g.DrawEllipse(Pen(b), x.Single, y.Single, width.Single, height.Single));
+            Draw((g, b, p) => g.DrawEllipse(p, x.Single, y.Single, width.Single, height.Single));
 
         public static void DrawRectangle(Primitive x, Primitive y, Primitive width, Primitive height) =>
-            Draw((g, b) => g.DrawRectangle(Pen(b), x.Single, y.Single, width.Single, height.Single));
+            Draw((g, b, p) => g.DrawRectangle(p, x.Single, y.Single, width.Single, height.Single));
 
         public static void FillRectangle(Primitive x, Primitive y, Primitive width, Primitive height) =>
-            Draw((g, b) => g.FillRectangle(new SolidBrush(b), x.Single, y.Single, width.Single, height.Single));
+            Draw((g, b, p) => g.FillRectangle(new SolidBrush(b), x.Single, y.Single, width.Single, height.Single));
 
         public static void DrawLine(Primitive x1, Primitive y1, Primitive x2, Primitive y2) =>
-            Draw((g, b) => g.DrawLine(Pen(b), x1.Single, y1.Single, x2.Single, y2.Single));
+            Draw((g, b, p) => g.DrawLine(p, x1.Single, y1.Single, x2.Single, y2.Single));
 
         public static void DrawTriangle(Primitive x1, Primitive y1, Primitive x2, Primitive y2, Primitive x3, Primitive y3) =>
-            Draw((g, b) => g.DrawPolygon(Pen(b), new[] { Point(x1, y1), Point(x2, y2), Point(x3, y3) }));
+            Draw((g, b, p) => g.DrawPolygon(p, new[] { Point(x1, y1), Point(x2, y2), Point(x3, y3) }));
 
         internal static PointF Point(Primitive x, Primitive y) => new PointF(x.Single, y.Single);
 
@@ -160,13 +160,13 @@ namespace Microsoft.SmallBasic.Library
             return true;
         }
 
-        private static Pen Pen(Color colour) => new Pen(colour, PenSize);
-
-        private static void Draw(Action<Graphics, Color> paint)
+        /// <summary>Paints with the brush colour and pen width in force now.</summary>
+        private static void Draw(Action<Graphics, Color, Pen> paint)
         {
             var colour = Brush;
+            var stroke = new Pen(colour, PenSize);
             _ = Form;
-            drawings.Add(g => paint(g, colour));
+            drawings.Add(g => paint(g, colour, stroke));
             form.Invalidate();
         }
     }
