@@ -53,11 +53,11 @@ namespace Microsoft.SmallBasic.Library
         public static Primitive Height { get { return Form.ClientSize.Height; } set { Form.ClientSize = new Size(form.ClientSize.Width, (int)value.Number); } }
         public static Primitive BrushColor { get { return Setting(brush); } set { SetColor(ref brush, value); } }
         public static Primitive PenColor { get { return Setting(pen); } set { SetColor(ref pen, value); } }
-        public static Primitive PenWidth { get { return Setting(penWidth); } set { penWidth = value.Number; } }
-        public static Primitive FontName { get { return Setting(fontName); } set { fontName = value.ToString(); } }
-        public static Primitive FontSize { get { return Setting(fontSize); } set { fontSize = value.Number; } }
-        public static Primitive FontBold { get { return Setting(fontBold); } set { fontBold = value; } }
-        public static Primitive FontItalic { get { return Setting(fontItalic); } set { fontItalic = value; } }
+        public static Primitive PenWidth { get { return Setting(penWidth); } set { _ = Form; penWidth = value.Number; } }
+        public static Primitive FontName { get { return Setting(fontName); } set { _ = Form; fontName = value.ToString(); } }
+        public static Primitive FontSize { get { return Setting(fontSize); } set { _ = Form; fontSize = value.Number; } }
+        public static Primitive FontBold { get { return Setting(fontBold); } set { _ = Form; fontBold = value; } }
+        public static Primitive FontItalic { get { return Setting(fontItalic); } set { _ = Form; fontItalic = value; } }
         public static Primitive MouseX => mouseX;
         public static Primitive MouseY => mouseY;
         public static Primitive LastKey => lastKey;
@@ -163,9 +163,9 @@ namespace Microsoft.SmallBasic.Library
         /// <summary>Paints with the brush colour and pen width in force now.</summary>
         private static void Draw(Action<Graphics, Color, Pen> paint)
         {
+            _ = Form;
             var colour = Brush;
             var stroke = new Pen(colour, PenSize);
-            _ = Form;
             drawings.Add(g => paint(g, colour, stroke));
             form.Invalidate();
         }

@@ -67,7 +67,7 @@ namespace Microsoft.SmallBasic.Library
         {
             var all = text.ToString();
             var from = (int)start.Number - 1;
-            return from < 0 || from >= all.Length ? "" : all.Substring(from, System.Math.Min((int)length.Number, all.Length - from));
+            return from < 0 || from >= all.Length ? "" : all.Substring(from, System.Math.Max(0, System.Math.Min((int)length.Number, all.Length - from)));
         }
     }
 
