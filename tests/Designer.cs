@@ -34,6 +34,11 @@ internal static class Designer
             Window.Close();
         };
         Application.Idle += idle;
+        // As in a new process, the program's variables start empty.
+        foreach (var field in typeof(_SmallBasicProgram).GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+        {
+            field.SetValue(null, default(Microsoft.SmallBasic.Library.Primitive));
+        }
         var output = new StringWriter();
         var console = Console.Out;
         Console.SetIn(new StringReader(textWindowInput));
