@@ -16,7 +16,7 @@ namespace Microsoft.SmallBasic.Library
             button.Click += (sender, e) =>
             {
                 GraphicsWindow.lastClickedButton = button.Name;
-                GraphicsWindow.Raise(GraphicsWindow.buttonClicked);
+                GraphicsWindow.buttonClicked?.Invoke();
             };
             return Add("Button", button, left, top);
         }

@@ -140,8 +140,6 @@ namespace Microsoft.SmallBasic.Library
             return form != null && items.TryGetValue(name.ToString(), out control) && !control.IsDisposed ? control : null;
         }
 
-        internal static void Raise(SmallBasicCallback handler) => handler?.Invoke();
-
         private static Primitive Setting(Primitive value)
         {
             // Reading or setting anything of the window opens it.
@@ -203,14 +201,14 @@ namespace Microsoft.SmallBasic.Library
         protected override void OnKeyDown(KeyEventArgs e)
         {
             GraphicsWindow.lastKey = e.KeyCode.ToString();
-            GraphicsWindow.Raise(GraphicsWindow.keyDown);
+            GraphicsWindow.keyDown?.Invoke();
         }
 
         private static void Pointer(MouseEventArgs e, SmallBasicCallback handler)
         {
             GraphicsWindow.mouseX = e.X;
             GraphicsWindow.mouseY = e.Y;
-            GraphicsWindow.Raise(handler);
+            handler?.Invoke();
         }
 
         // A shape passes the mouse on to the window, in window coordinates.
