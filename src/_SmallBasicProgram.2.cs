@@ -317,11 +317,9 @@ internal sealed partial class _SmallBasicProgram
       y3 = 0;
       Shapes.Remove(ttt);
       Shapes.Remove(ttt2);
-      // The chosen colour is stored in background. The code panel's shapes are shown and hidden
-      // through this same variable.
-      background = GUITools.GUIDialogs.Colour();
-      GraphicsWindow.BackgroundColor = background;
-      sbcode = sbcode + "GraphicsWindow.BackgroundColor = " + dd + background + dd + lf;
+      windowcolour = GUITools.GUIDialogs.Colour();
+      GraphicsWindow.BackgroundColor = windowcolour;
+      sbcode = sbcode + "GraphicsWindow.BackgroundColor = " + dd + windowcolour + dd + lf;
     }
     else if (lk == button[18] )
     {
@@ -543,8 +541,8 @@ internal sealed partial class _SmallBasicProgram
             }
             else if (Text.StartsWith(list[item], "Button") )
             {
-              // "Button" is 6 letters, so digits start at position 7. The number is lowered by 3,
-              // so "Button5" becomes "button[2]".
+              // "Button" is 6 letters, so digits start at position 7. The number is lowered by 21,
+              // the toolbar's 18 buttons and the code panel's 3, so "Button22" becomes "button[1]".
               if (Text.GetLength(list[item]) > 7 )
               {
                 i = 7;
@@ -565,7 +563,7 @@ internal sealed partial class _SmallBasicProgram
               {
                 ellnum = Text.GetSubText(list[item], 7, 1);
               }
-              ellnum = ellnum - 3;
+              ellnum = ellnum - 21;
               list[item] = "button[" + ellnum + "]";
             }
             else if (Text.StartsWith(list[item], "TextBox") )
@@ -751,7 +749,7 @@ internal sealed partial class _SmallBasicProgram
               {
                 ellnum = Text.GetSubText(list[item], 7, 1);
               }
-              ellnum = ellnum - 3;
+              ellnum = ellnum - 21;
               list[item] = "button[" + ellnum + "]";
             }
             else if (Text.StartsWith(list[item], "TextBox") )
@@ -953,7 +951,7 @@ internal sealed partial class _SmallBasicProgram
               {
                 ellnum = Text.GetSubText(list[item], 7, 1);
               }
-              ellnum = ellnum - 3;
+              ellnum = ellnum - 21;
               list[item] = "button[" + ellnum + "]";
             }
             else if (Text.StartsWith(list[item], "TextBox") )
@@ -1134,7 +1132,7 @@ internal sealed partial class _SmallBasicProgram
               {
                 ellnum = Text.GetSubText(list[item], 7, 1);
               }
-              ellnum = ellnum - 3;
+              ellnum = ellnum - 21;
               list[item] = "button[" + ellnum + "]";
             }
             else if (Text.StartsWith(list[item], "TextBox") )
@@ -1314,7 +1312,7 @@ internal sealed partial class _SmallBasicProgram
               {
                 ellnum = Text.GetSubText(list[item], 7, 1);
               }
-              ellnum = ellnum - 3;
+              ellnum = ellnum - 21;
               list[item] = "button[" + ellnum + "]";
             }
             else if (Text.StartsWith(list[item], "TextBox") )
@@ -1495,7 +1493,7 @@ internal sealed partial class _SmallBasicProgram
               {
                 ellnum = Text.GetSubText(list[item], 7, 1);
               }
-              ellnum = ellnum - 3;
+              ellnum = ellnum - 21;
               list[item] = "button[" + ellnum + "]";
             }
             else if (Text.StartsWith(list[item], "TextBox") )

@@ -169,9 +169,9 @@ internal sealed partial class _SmallBasicProgram
 			{
 				ellnum = Text.GetSubText(list[item], 7, 1); //the only character available
 			}//end of else/if
-			// The name's number is three higher than the button index, for example "Button5"
-			// becomes button[2].
-			ellnum -= 3; //correct default value
+			// The name's number is 21 higher than the button index (the toolbar's 18 buttons and the
+			// code panel's 3), for example "Button22" becomes button[1].
+			ellnum -= 21; //correct default value
 			list[item] = "button[" + ellnum + "]";
 		} //end of else/if start with "Button"
 		else if (Text.StartsWith(list[item], "TextBox")) //"TextBox"  example "TextBox10"

@@ -35,6 +35,7 @@ internal sealed partial class _SmallBasicProgram
     private static Primitive shapetri;
     private static Primitive shapeline;
     private static Primitive background;
+    private static Primitive windowcolour;
     private static Primitive save;
     private static Primitive ok;
     private static Primitive run;

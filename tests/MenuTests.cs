@@ -86,7 +86,7 @@ public class MenuTests
             {
                 Tool(14);
             }
-            Assert.EndsWith("Shapes.HideShape(rect[1])\nShapes.HideShape(tri[1])\nShapes.HideShape(line[1])\nShapes.HideShape(button[19])\nShapes.HideShape(tb[1])\n", Source);
+            Assert.EndsWith("Shapes.HideShape(rect[1])\nShapes.HideShape(tri[1])\nShapes.HideShape(line[1])\nShapes.HideShape(button[1])\nShapes.HideShape(tb[1])\n", Source);
         }, "1\nhide\n2\nhide\n3\nhide\n4\nhide\n5\nhide\n");
     }
 

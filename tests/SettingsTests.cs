@@ -49,7 +49,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void WindowTitleColourAndSizeApplyAtOnce()
+    public void WindowTitleColourAndSizeApplyAtOnceAndThePanelStillShows()
     {
         Run(() =>
         {
@@ -63,6 +63,8 @@ public class SettingsTests
             Assert.Equal(Color.FromArgb(0, 128, 0).ToArgb(), Window.BackColor.ToArgb());
             Assert.Equal(new Size(900, 500), Window.ClientSize);
             Assert.EndsWith("GraphicsWindow.Title = \"My Design\"\nGraphicsWindow.BackgroundColor = \"#008000\"\nGraphicsWindow.Height = 500\nGraphicsWindow.Width = 900\n", Source);
+            Tool(5);
+            Assert.True(Item("Rectangle1").Visible);
         });
     }
 
