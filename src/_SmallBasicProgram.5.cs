@@ -111,7 +111,8 @@ internal sealed partial class _SmallBasicProgram
                 ellnum = Text.GetSubText(list[item], 7, 1);
             }
             // Button names carry an offset of 21 against the button array (the toolbar's 18 buttons
-            // and the code panel's 3), so "Button22" becomes "button[1]". The subtraction turns the collected digit text into a number.
+            // and the code panel's 3), so "Button22" becomes "button[1]". The subtraction turns the
+            // collected digit text into a number.
             ellnum = ellnum - 21;
             list = Primitive.SetArrayValue( "button[" + ellnum + "]", list, item);
         }
