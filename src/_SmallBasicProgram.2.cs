@@ -371,9 +371,9 @@ internal sealed partial class _SmallBasicProgram
         }
         TextWindow.WriteLine("Select An item(in number)");
         item = TextWindow.ReadNumber();
-        // Only numbers above shapec are rejected here. Any other number is used directly as the
+        // Numbers outside 1 to shapec are rejected here. Any other number is used directly as the
         // index into list.
-        if (item > shapec )
+        if (item > shapec || item < 1 )
         {
           TextWindow.WriteLine("Out of range");
         }

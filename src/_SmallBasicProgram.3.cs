@@ -203,9 +203,14 @@ internal sealed partial class _SmallBasicProgram
 	{
 		if (GraphicsWindow.LastKey == "F7") //update program
 		{
+			page = Network.GetWebPageContents("https://gallery.technet.microsoft.com/Small-Basic-GUI-v01-54b167b3");
+			if (page == "") //the page could not be fetched, so neither answer is known
+			{
+				GraphicsWindow.ShowMessage("The version could not be checked", "Result");
+			}
 			// The first line of Version.txt only has to appear somewhere in the fetched page; any
 			// page that contains it counts as up to date.
-			if (Text.IsSubText(Network.GetWebPageContents("https://gallery.technet.microsoft.com/Small-Basic-GUI-v01-54b167b3"), File.ReadLine(Program.Directory + "\\Version.txt", 1))) //is up-to-date, if the current release date is the same as listed on the website for the program
+			else if (Text.IsSubText(page, File.ReadLine(Program.Directory + "\\Version.txt", 1))) //is up-to-date, if the current release date is the same as listed on the website for the program
 			{
 				GraphicsWindow.ShowMessage("This is the latest version", "Result"); //no update is required
 			}

@@ -36,6 +36,7 @@ internal sealed partial class _SmallBasicProgram
     private static Primitive shapeline;
     private static Primitive background;
     private static Primitive windowcolour;
+    private static Primitive page;
     private static Primitive save;
     private static Primitive ok;
     private static Primitive run;
@@ -115,8 +116,8 @@ internal sealed partial class _SmallBasicProgram
         // depends on the default width at start-up.
         GraphicsWindow.Width += 800;
         GraphicsWindow.Height = 600;
-        // This brush colour is captured here so it can be restored after the white preview
-        // outlines are drawn.
+        // This brush colour is captured here so it can be restored after the toolbar strip is
+        // filled.
         backupbc = GraphicsWindow.BrushColor;
         backupbgc = GraphicsWindow.BackgroundColor;
         // The characters with codes 10 and 34 are a line break and a double quote. They are used
@@ -153,11 +154,14 @@ internal sealed partial class _SmallBasicProgram
         // The tinted strip covers the space above the four "Add" buttons. The white outlines drawn
         // next sit inside it as previews, one in each 80-wide column.
         GraphicsWindow.FillRectangle(0, 0, 320, 41);
-        GraphicsWindow.BrushColor = "white";
+        GraphicsWindow.PenColor = "white";
         GraphicsWindow.DrawEllipse(10, 10, 50, 25);
         GraphicsWindow.DrawRectangle(90, 10, 50, 25);
         GraphicsWindow.DrawTriangle(193, 7, 177, 31, 213, 32);
         GraphicsWindow.DrawLine(301, 7, 278, 29);
+        // Outlines take the pen colour, so the pen goes back to the default black that the
+        // generated program draws with.
+        GraphicsWindow.PenColor = "black";
         i = 1;
         // Button heights follow the toolbar layout. Buttons 1 to 4 sit in one row at y 40, and
         // buttons 5 and 18 share the x 320 column at y 0 and y 40, so all of these are 40 high.
@@ -183,7 +187,7 @@ internal sealed partial class _SmallBasicProgram
             i = i + 1;
         }
 
-        // Without this restore, shapes drawn later would use the toolbar's white brush instead of
+        // Without this restore, shapes drawn later would use the strip's tinted brush instead of
         // the design colour.
         GraphicsWindow.BrushColor = backupbc;
         ss();

@@ -78,7 +78,7 @@ public class CodePanelTests
     }
 
     [Fact]
-    public void F7WithNoUpdatePageSaysANewerVersionIsAvailableAndKeepsRunning()
+    public void F7WithNoUpdatePageSaysTheVersionCouldNotBeCheckedAndKeepsRunning()
     {
         WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:9");
         string message = null;
@@ -90,7 +90,7 @@ public class CodePanelTests
                 Press("OK")(dialog);
             });
             Key(Keys.F7);
-            Assert.Equal("Newer version is available", message);
+            Assert.Equal("The version could not be checked", message);
             Drag(1, 100, 200, 160, 240);
             Assert.True(Item("Ellipse1").Visible);
         });

@@ -83,8 +83,7 @@ namespace Microsoft.SmallBasic.Library
 
         public static void ShowMessage(Primitive text, Primitive title) => MessageBox.Show(Form, text.ToString(), title.ToString());
 
-        // Draw* and Fill* paint on the window beneath the shapes. Outlines take the brush colour in
-        // force, as the designer's toolbar previews expect.
+        // Draw* and Fill* paint on the window beneath the shapes: outlines with the pen, fills with the brush.
         public static void DrawEllipse(Primitive x, Primitive y, Primitive width, Primitive height) =>
             Draw((g, b, p) => g.DrawEllipse(p, x.Single, y.Single, width.Single, height.Single));
 
@@ -158,12 +157,12 @@ namespace Microsoft.SmallBasic.Library
             return true;
         }
 
-        /// <summary>Paints with the brush colour and pen width in force now.</summary>
+        /// <summary>Paints with the brush colour, pen colour and pen width in force now.</summary>
         private static void Draw(Action<Graphics, Color, Pen> paint)
         {
             _ = Form;
             var colour = Brush;
-            var stroke = new Pen(colour, PenSize);
+            var stroke = new Pen(PenColour, PenSize);
             drawings.Add(g => paint(g, colour, stroke));
             form.Invalidate();
         }
