@@ -99,10 +99,21 @@ internal static class Designer
             if (dialog != null)
             {
                 timer.Enabled = ++next < steps.Length;
+                FolderListed(dialog);
                 steps[next - 1](dialog);
             }
         };
         timer.Start();
+    }
+
+    /// <summary>Waits while a file dialog lists its folder: Mono's lister throws if the dialog closes first.</summary>
+    private static void FolderListed(Form dialog)
+    {
+        foreach (var view in dialog.Controls.Cast<Control>().Where(control => control.GetType().Name == "MWFFileView"))
+        {
+            var files = view.GetType().GetField("vfs", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(view);
+            (files.GetType().GetField("worker", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(files) as System.Threading.Thread)?.Join();
+        }
     }
 
     /// <summary>Types a line into the dialog's text field and presses Enter.</summary>
