@@ -55,7 +55,7 @@ namespace GUITools
 
 namespace GUISaveFileDialog
 {
-    public static class GUIdDialogs
+    public static class GUIDialogs
     {
         /// <summary>Asks where to save a file of the given extension; gives the path, or "" when cancelled.</summary>
         public static Primitive SaveSb(Primitive extension, Primitive name)

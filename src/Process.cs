@@ -3,7 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using Microsoft.SmallBasic.Library;
 
-namespace Proceess
+namespace GUIDesigner
 {
     public static class Process
     {

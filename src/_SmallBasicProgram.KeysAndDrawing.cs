@@ -1,5 +1,4 @@
 using Microsoft.SmallBasic.Library;
-using Proceess;
 using GUIDesigner;
 
 //class holds alll the variables, event subs and normal subroutines

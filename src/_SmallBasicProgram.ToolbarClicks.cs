@@ -97,8 +97,8 @@ internal sealed partial class _SmallBasicProgram
       // That file is then compiled, and the resulting prog.exe beside it is started. The write
       // must come before the compile, or a stale file would be built.
       File.WriteContents(Program.Directory + "\\prog.sb", sbcode);
-      Proceess.Process.Compile(Program.Directory + "\\prog.sb");
-      Proceess.Process.Start(Program.Directory + "\\prog.exe");
+      GUIDesigner.Process.Compile(Program.Directory + "\\prog.sb");
+      GUIDesigner.Process.Start(Program.Directory + "\\prog.exe");
     }
     else if (lk == ok )
     {
@@ -112,7 +112,7 @@ internal sealed partial class _SmallBasicProgram
     else if (lk == save )
     {
       // An empty result from the save dialog means the user cancelled, so nothing is written.
-      f = GUISaveFileDialog.GUIdDialogs.SaveSb("sb", "");
+      f = GUISaveFileDialog.GUIDialogs.SaveSb("sb", "");
       if (f != "" )
       {
         File.WriteContents(f, sbcode);
