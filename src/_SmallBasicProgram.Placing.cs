@@ -6,26 +6,26 @@ sealed partial class _SmallBasicProgram
   {
     // A line is finished only on the second click. Resetting line to 0 makes the next click start
     // a new line, and setting active to "T" re-arms the move handlers.
-    if (Primitive.ConvertToBoolean(line == ((Primitive)2)))
+    if (line == 2)
     {
       x2 = GraphicsWindow.MouseX;
       y2 = GraphicsWindow.MouseY;
-      line = ((Primitive)0);
-      active = ((Primitive)"T");
+      line = 0;
+      active = "T";
       // Each counter is increased before its text is written, so the generated arrays are indexed
       // from 1, as in line[1].
-      nline += ((Primitive)1);
+      nline += 1;
       shapeline = Shapes.AddLine(x1, y1, x2, y2);
       // app code
-      sbcode = sbcode + ((Primitive)"line[") + nline + ((Primitive)"] = Shapes.AddLine(") + x1 + ((Primitive)",") + y1 + ((Primitive)",") + x2 + ((Primitive)",") + y2 + ((Primitive)")") + lf;
-      shapec += ((Primitive)1);
+      sbcode = sbcode + "line[" + nline + "] = Shapes.AddLine(" + x1 + "," + y1 + "," + x2 + "," + y2 + ")" + lf;
+      shapec += 1;
       // The endpoints are cleared so the next line cannot reuse this line's start point.
-      x1 = ((Primitive)0);
-      x2 = ((Primitive)0);
-      x3 = ((Primitive)0);
-      y1 = ((Primitive)0);
-      y2 = ((Primitive)0);
-      y3 = ((Primitive)0);
+      x1 = 0;
+      x2 = 0;
+      x3 = 0;
+      y1 = 0;
+      y2 = 0;
+      y3 = 0;
       // The line shape is stored in shapen at slot shapec. shapec is increased first, so slots
       // start at 1 and match the rectangle and ellipse slots.
       shapen = Primitive.SetArrayValue(shapeline, shapen, shapec);
@@ -35,14 +35,14 @@ sealed partial class _SmallBasicProgram
 
   internal static void onmdte()
   {
-    active = ((Primitive)"");
+    active = "";
     // app code
-    sbcode = sbcode + ((Primitive)"Shapes.Move(") + shape + ((Primitive)",") + GraphicsWindow.MouseX + ((Primitive)",") + GraphicsWindow.MouseY + ((Primitive)")") + lf;
+    sbcode = sbcode + "Shapes.Move(" + shape + "," + GraphicsWindow.MouseX + "," + GraphicsWindow.MouseY + ")" + lf;
   }
 
   internal static void onmmte()
   {
-    if (Primitive.ConvertToBoolean(active == ((Primitive)"T")))
+    if (active == "T")
     {
       Shapes.Move(shape, GraphicsWindow.MouseX, GraphicsWindow.MouseY);
     }
@@ -50,69 +50,69 @@ sealed partial class _SmallBasicProgram
 
   internal static void onmdmltb()
   {
-    if (Primitive.ConvertToBoolean(active == ((Primitive)"T")))
+    if (active == "T")
     {
-      active = ((Primitive)"");
-      ntb += ((Primitive)1);
+      active = "";
+      ntb += 1;
       // app code
-      sbcode = sbcode + ((Primitive)"tb[") + ntb + ((Primitive)"] = Controls.AddMultiLineTextBox(") + Shapes.GetLeft(shape) + ((Primitive)",") + Shapes.GetTop(shape) + ((Primitive)")") + lf;
-      sbcode = sbcode + ((Primitive)"Controls.SetSize(tb[") + ntb + ((Primitive)"],") + width + ((Primitive)",") + height + ((Primitive)")") + lf;
+      sbcode = sbcode + "tb[" + ntb + "] = Controls.AddMultiLineTextBox(" + Shapes.GetLeft(shape) + "," + Shapes.GetTop(shape) + ")" + lf;
+      sbcode = sbcode + "Controls.SetSize(tb[" + ntb + "]," + width + "," + height + ")" + lf;
     }
   }
 
   internal static void onmmmltb()
   {
-    if (Primitive.ConvertToBoolean(active == ((Primitive)"T")))
+    if (active == "T")
     {
       // The control is kept up and to the left of the pointer by its size plus a 10-pixel gap.
       // With width 80 and MouseX 200, the left edge goes to 110.
-      Shapes.Move(shape, GraphicsWindow.MouseX - (width + ((Primitive)10)), GraphicsWindow.MouseY - (height + ((Primitive)10)));
+      Shapes.Move(shape, GraphicsWindow.MouseX - (width + 10), GraphicsWindow.MouseY - (height + 10));
     }
   }
 
   internal static void onmdtb()
   {
-    if (Primitive.ConvertToBoolean(active == ((Primitive)"T")))
+    if (active == "T")
     {
-      active = ((Primitive)"");
-      ntb += ((Primitive)1);
+      active = "";
+      ntb += 1;
       // app code
-      sbcode = sbcode + ((Primitive)"tb[") + ntb + ((Primitive)"] = Controls.AddTextBox(") + Shapes.GetLeft(shape) + ((Primitive)",") + Shapes.GetTop(shape) + ((Primitive)")") + lf;
-      sbcode = sbcode + ((Primitive)"Controls.SetSize(tb[") + ntb + ((Primitive)"],") + width + ((Primitive)",") + height + ((Primitive)")") + lf;
+      sbcode = sbcode + "tb[" + ntb + "] = Controls.AddTextBox(" + Shapes.GetLeft(shape) + "," + Shapes.GetTop(shape) + ")" + lf;
+      sbcode = sbcode + "Controls.SetSize(tb[" + ntb + "]," + width + "," + height + ")" + lf;
     }
   }
 
   internal static void onmmtb()
   {
-    if (Primitive.ConvertToBoolean(active == ((Primitive)"T")))
+    if (active == "T")
     {
-      Shapes.Move(shape, GraphicsWindow.MouseX - (width + ((Primitive)10)), GraphicsWindow.MouseY - (height + ((Primitive)10)));
+      Shapes.Move(shape, GraphicsWindow.MouseX - (width + 10), GraphicsWindow.MouseY - (height + 10));
     }
   }
 
   internal static void onmdb()
   {
-    if (Primitive.ConvertToBoolean(active == ((Primitive)"T")))
+    if (active == "T")
     {
-      active = ((Primitive)"");
-      nbutton += ((Primitive)1);
+      active = "";
+      nbutton += 1;
       // app code
-      sbcode = sbcode + ((Primitive)"button[") + nbutton + ((Primitive)"] = Controls.AddButton(") + dd + caption + dd + ((Primitive)",") + Shapes.GetLeft(shape) + ((Primitive)",") + Shapes.GetTop(shape) + ((Primitive)")") + lf;
-      sbcode = sbcode + ((Primitive)"Controls.SetSize(button[") + nbutton + ((Primitive)"],") + width + ((Primitive)",") + height + ((Primitive)")") + lf;
+      sbcode = sbcode + "button[" + nbutton + "] = Controls.AddButton(" + dd + caption + dd + "," + Shapes.GetLeft(shape) + "," + Shapes.GetTop(shape) + ")" + lf;
+      sbcode = sbcode + "Controls.SetSize(button[" + nbutton + "]," + width + "," + height + ")" + lf;
     }
   }
 
   internal static void onmmb()
   {
-    if (Primitive.ConvertToBoolean(active == ((Primitive)"T")))
+    if (active == "T")
     {
-      Shapes.Move(shape, GraphicsWindow.MouseX - (width + ((Primitive)10)), GraphicsWindow.MouseY - (height + ((Primitive)10)));
+      Shapes.Move(shape, GraphicsWindow.MouseX - (width + 10), GraphicsWindow.MouseY - (height + 10));
     }
   }
 
   internal static void onmmr()
   {
-    if (Primitive.ConvertToBoolean(active == ((Primitive)"T")))
+    if (active == "T")
     {
       Shapes.Move(shape, GraphicsWindow.MouseX, GraphicsWindow.MouseY);
     }
@@ -120,11 +120,11 @@ sealed partial class _SmallBasicProgram
 
   internal static void onmdr()
   {
-    if (Primitive.ConvertToBoolean(active == ((Primitive)"T")))
+    if (active == "T")
     {
-      active = ((Primitive)"");
+      active = "";
       // app code
-      sbcode = sbcode + ((Primitive)"Shapes.Move(") + shape + ((Primitive)",") + GraphicsWindow.MouseX + ((Primitive)",") + GraphicsWindow.MouseY + ((Primitive)")") + lf;
+      sbcode = sbcode + "Shapes.Move(" + shape + "," + GraphicsWindow.MouseX + "," + GraphicsWindow.MouseY + ")" + lf;
     }
   }
 
@@ -133,13 +133,13 @@ sealed partial class _SmallBasicProgram
     rectx = GraphicsWindow.MouseX;
     recty = GraphicsWindow.MouseY;
     // The shape starts at 0 by 0 and gets its real size from onmm1 during the drag.
-    shape = Shapes.AddRectangle(((Primitive)0), ((Primitive)0));
+    shape = Shapes.AddRectangle(0, 0);
     Shapes.Move(shape, rectx, recty);
-    if (Primitive.ConvertToBoolean(func == ((Primitive)"rect")))
+    if (func == "rect")
     {
       // active is set before the handlers are added, so the first mouse move already resizes the
       // new shape.
-      active = ((Primitive)"T");
+      active = "T";
       GraphicsWindow.MouseMove += onmm1;
       GraphicsWindow.MouseDown += onmd2;
     }
@@ -147,9 +147,9 @@ sealed partial class _SmallBasicProgram
 
   internal static void onmm1()
   {
-    if (Primitive.ConvertToBoolean(func == ((Primitive)"rect")))
+    if (func == "rect")
     {
-      if (Primitive.ConvertToBoolean(active == ((Primitive)"T")))
+      if (active == "T")
       {
         // The anchor stays at rectx, recty, and only the size follows the pointer. With Math.Abs,
         // dragging left from 100 to 60 still gives width 40, so the shape grows rightward from the
@@ -163,27 +163,27 @@ sealed partial class _SmallBasicProgram
 
   internal static void onmd2()
   {
-    if (Primitive.ConvertToBoolean(func == ((Primitive)"rect")))
+    if (func == "rect")
     {
       // Clearing active and then func makes the later resize and finish handlers do nothing until
       // a new tool is chosen.
-      active = ((Primitive)"");
-      nrect += ((Primitive)1);
+      active = "";
+      nrect += 1;
       // app code
-      sbcode = sbcode + ((Primitive)"rect[") + nrect + ((Primitive)"] = Shapes.AddRectangle(") + width + ((Primitive)",") + height + ((Primitive)")") + lf;
-      sbcode = sbcode + ((Primitive)"Shapes.Move(rect[") + nrect + ((Primitive)"],") + rectx + ((Primitive)",") + recty + ((Primitive)")") + lf;
-      shapec += ((Primitive)1);
+      sbcode = sbcode + "rect[" + nrect + "] = Shapes.AddRectangle(" + width + "," + height + ")" + lf;
+      sbcode = sbcode + "Shapes.Move(rect[" + nrect + "]," + rectx + "," + recty + ")" + lf;
+      shapec += 1;
       // The shape is recorded in shapen before shape is cleared, because clearing it would lose
       // the reference.
       shapen = Primitive.SetArrayValue(shape, shapen, shapec);
-      ellx = ((Primitive)0);
-      elly = ((Primitive)0);
-      rectx = ((Primitive)0);
-      recty = ((Primitive)0);
-      height = ((Primitive)0);
-      width = ((Primitive)0);
-      func = ((Primitive)"");
-      shape = ((Primitive)"");
+      ellx = 0;
+      elly = 0;
+      rectx = 0;
+      recty = 0;
+      height = 0;
+      width = 0;
+      func = "";
+      shape = "";
     }
   }
 
@@ -191,11 +191,11 @@ sealed partial class _SmallBasicProgram
   {
     ellx = GraphicsWindow.MouseX;
     elly = GraphicsWindow.MouseY;
-    shape = Shapes.AddEllipse(((Primitive)0), ((Primitive)0));
+    shape = Shapes.AddEllipse(0, 0);
     Shapes.Move(shape, ellx, elly);
-    if (Primitive.ConvertToBoolean(func == ((Primitive)"ell")))
+    if (func == "ell")
     {
-      active = ((Primitive)"T");
+      active = "T";
       GraphicsWindow.MouseMove += onmm2;
       GraphicsWindow.MouseDown += onmd4;
     }
@@ -203,9 +203,9 @@ sealed partial class _SmallBasicProgram
 
   internal static void onmm2()
   {
-    if (Primitive.ConvertToBoolean(func == ((Primitive)"ell")))
+    if (func == "ell")
     {
-      if (Primitive.ConvertToBoolean(active == ((Primitive)"T")))
+      if (active == "T")
       {
         width = Math.Abs(GraphicsWindow.MouseX - ellx);
         height = Math.Abs(GraphicsWindow.MouseY - elly);
@@ -216,48 +216,48 @@ sealed partial class _SmallBasicProgram
 
   internal static void onmd4()
   {
-    if (Primitive.ConvertToBoolean(func == ((Primitive)"ell")))
+    if (func == "ell")
     {
-      active = ((Primitive)"");
-      nell += ((Primitive)1);
+      active = "";
+      nell += 1;
       // app code
-      sbcode = sbcode + ((Primitive)"ell[") + nell + ((Primitive)"] = Shapes.AddEllipse(") + width + ((Primitive)",") + height + ((Primitive)")") + lf;
-      sbcode = sbcode + ((Primitive)"Shapes.Move(ell[") + nell + ((Primitive)"],") + ellx + ((Primitive)",") + elly + ((Primitive)")") + lf;
-      shapec += ((Primitive)1);
+      sbcode = sbcode + "ell[" + nell + "] = Shapes.AddEllipse(" + width + "," + height + ")" + lf;
+      sbcode = sbcode + "Shapes.Move(ell[" + nell + "]," + ellx + "," + elly + ")" + lf;
+      shapec += 1;
       shapen = Primitive.SetArrayValue(shape, shapen, shapec);
-      ellx = ((Primitive)0);
-      elly = ((Primitive)0);
-      rectx = ((Primitive)0);
-      recty = ((Primitive)0);
-      height = ((Primitive)0);
-      width = ((Primitive)0);
-      func = ((Primitive)"");
-      shape = ((Primitive)"");
+      ellx = 0;
+      elly = 0;
+      rectx = 0;
+      recty = 0;
+      height = 0;
+      width = 0;
+      func = "";
+      shape = "";
     }
   }
 
   internal static void ss()
   {
-    x1 = ((Primitive)0);
-    x2 = ((Primitive)0);
-    x3 = ((Primitive)0);
-    y1 = ((Primitive)0);
-    y2 = ((Primitive)0);
-    y3 = ((Primitive)0);
+    x1 = 0;
+    x2 = 0;
+    x3 = 0;
+    y1 = 0;
+    y2 = 0;
+    y3 = 0;
     // The font size and brush are saved and later restored, so only the background and the three
     // buttons get the 30-point red style.
     backupfont = GraphicsWindow.FontSize;
-    GraphicsWindow.FontSize = ((Primitive)30);
+    GraphicsWindow.FontSize = 30;
     backupbc = GraphicsWindow.BrushColor;
-    GraphicsWindow.BrushColor = ((Primitive)"Red");
+    GraphicsWindow.BrushColor = "Red";
     // The full-window background is created before the buttons so that it sits beneath them.
     background = Shapes.AddRectangle(GraphicsWindow.Width, GraphicsWindow.Height);
-    ok = Controls.AddButton(((Primitive)"OK"), ((Primitive)100), ((Primitive)0));
-    run = Controls.AddButton(((Primitive)"Run"), ((Primitive)200), ((Primitive)0));
-    save = Controls.AddButton(((Primitive)"Save"), ((Primitive)300), ((Primitive)0));
-    Controls.SetSize(ok, ((Primitive)100), ((Primitive)100));
-    Controls.SetSize(run, ((Primitive)100), ((Primitive)100));
-    Controls.SetSize(save, ((Primitive)100), ((Primitive)100));
+    ok = Controls.AddButton("OK", 100, 0);
+    run = Controls.AddButton("Run", 200, 0);
+    save = Controls.AddButton("Save", 300, 0);
+    Controls.SetSize(ok, 100, 100);
+    Controls.SetSize(run, 100, 100);
+    Controls.SetSize(save, 100, 100);
     GraphicsWindow.BrushColor = backupbc;
     GraphicsWindow.FontSize = backupfont;
     // All four elements start hidden and must be shown explicitly.
@@ -266,7 +266,7 @@ sealed partial class _SmallBasicProgram
     Shapes.HideShape(ok);
     Shapes.HideShape(run);
     // These colors apply to everything drawn afterwards, including the user's shapes.
-    GraphicsWindow.BrushColor = ((Primitive)"darkblue");
-    GraphicsWindow.BackgroundColor = ((Primitive)"teal");
+    GraphicsWindow.BrushColor = "darkblue";
+    GraphicsWindow.BackgroundColor = "teal";
   }
 }

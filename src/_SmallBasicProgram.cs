@@ -167,15 +167,15 @@ internal sealed partial class _SmallBasicProgram
         // buttons 5 and 18 share the x 320 column at y 0 and y 40, so all of these are 40 high.
         // Every other button starts at y 0 and is 80 high. The width of 80 matches the 80-pixel
         // step between x positions.
-        while (Primitive.ConvertToBoolean(i <= Array.GetItemCount(button)))
+        while (i <= Array.GetItemCount(button))
         {
             hh = 80;
-            if (Primitive.ConvertToBoolean(i < 5))
+            if (i < 5)
             {
                 hh = 40;
             }
 
-            if (Primitive.ConvertToBoolean(Primitive.op_Or(i == 5, i == 18)))
+            if (i == 5 || i == 18)
             {
                 hh = 40;
             }

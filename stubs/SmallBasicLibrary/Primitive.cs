@@ -60,8 +60,6 @@ namespace Microsoft.SmallBasic.Library
 
         public static bool ConvertToBoolean(Primitive value) => string.Equals(value.ToString(), "True", System.StringComparison.OrdinalIgnoreCase);
 
-        public static Primitive op_Or(Primitive left, Primitive right) => ConvertToBoolean(left) || ConvertToBoolean(right);
-
         public static implicit operator Primitive(string value) => new Primitive(value);
 
         public static implicit operator Primitive(int value) => new Primitive(value.ToString(CultureInfo.InvariantCulture));
