@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Microsoft.SmallBasic.Library;
 sealed partial class _SmallBasicProgram
 {
@@ -16,7 +15,6 @@ sealed partial class _SmallBasicProgram
       // from 1, as in line[1].
       nline += 1;
       shapeline = Shapes.AddLine(x1, y1, x2, y2);
-      // app code
       sbcode = sbcode + "line[" + nline + "] = Shapes.AddLine(" + x1 + "," + y1 + "," + x2 + "," + y2 + ")" + lf;
       shapec += 1;
       // The endpoints are cleared so the next line cannot reuse this line's start point.
@@ -36,7 +34,6 @@ sealed partial class _SmallBasicProgram
   internal static void onmdte()
   {
     active = "";
-    // app code
     sbcode = sbcode + "Shapes.Move(" + shape + "," + GraphicsWindow.MouseX + "," + GraphicsWindow.MouseY + ")" + lf;
   }
 
@@ -54,7 +51,6 @@ sealed partial class _SmallBasicProgram
     {
       active = "";
       ntb += 1;
-      // app code
       sbcode = sbcode + "tb[" + ntb + "] = Controls.AddMultiLineTextBox(" + Shapes.GetLeft(shape) + "," + Shapes.GetTop(shape) + ")" + lf;
       sbcode = sbcode + "Controls.SetSize(tb[" + ntb + "]," + width + "," + height + ")" + lf;
     }
@@ -76,7 +72,6 @@ sealed partial class _SmallBasicProgram
     {
       active = "";
       ntb += 1;
-      // app code
       sbcode = sbcode + "tb[" + ntb + "] = Controls.AddTextBox(" + Shapes.GetLeft(shape) + "," + Shapes.GetTop(shape) + ")" + lf;
       sbcode = sbcode + "Controls.SetSize(tb[" + ntb + "]," + width + "," + height + ")" + lf;
     }
@@ -96,7 +91,6 @@ sealed partial class _SmallBasicProgram
     {
       active = "";
       nbutton += 1;
-      // app code
       sbcode = sbcode + "button[" + nbutton + "] = Controls.AddButton(" + dd + caption + dd + "," + Shapes.GetLeft(shape) + "," + Shapes.GetTop(shape) + ")" + lf;
       sbcode = sbcode + "Controls.SetSize(button[" + nbutton + "]," + width + "," + height + ")" + lf;
     }
@@ -123,7 +117,6 @@ sealed partial class _SmallBasicProgram
     if (active == "T")
     {
       active = "";
-      // app code
       sbcode = sbcode + "Shapes.Move(" + shape + "," + GraphicsWindow.MouseX + "," + GraphicsWindow.MouseY + ")" + lf;
     }
   }
@@ -169,7 +162,6 @@ sealed partial class _SmallBasicProgram
       // a new tool is chosen.
       active = "";
       nrect += 1;
-      // app code
       sbcode = sbcode + "rect[" + nrect + "] = Shapes.AddRectangle(" + width + "," + height + ")" + lf;
       sbcode = sbcode + "Shapes.Move(rect[" + nrect + "]," + rectx + "," + recty + ")" + lf;
       shapec += 1;
@@ -220,7 +212,6 @@ sealed partial class _SmallBasicProgram
     {
       active = "";
       nell += 1;
-      // app code
       sbcode = sbcode + "ell[" + nell + "] = Shapes.AddEllipse(" + width + "," + height + ")" + lf;
       sbcode = sbcode + "Shapes.Move(ell[" + nell + "]," + ellx + "," + elly + ")" + lf;
       shapec += 1;

@@ -1,5 +1,3 @@
-using System;
-using System.Resources;
 using Microsoft.SmallBasic.Library;
 internal sealed partial class _SmallBasicProgram
 {

@@ -29,7 +29,7 @@ internal sealed partial class _SmallBasicProgram
       if (func == "ell" )
       {
         // onmd3 takes the following mouse clicks and builds the ellipse from them.
-        GraphicsWindow.MouseDown += new SmallBasicCallback(onmd3);
+        GraphicsWindow.MouseDown += onmd3;
       }
     }
     else if (lk == button[2] )
@@ -48,7 +48,7 @@ internal sealed partial class _SmallBasicProgram
       if (func == "rect" )
       {
         // onmd1 takes the following mouse clicks and builds the rectangle from them.
-        GraphicsWindow.MouseDown += new SmallBasicCallback(onmd1);
+        GraphicsWindow.MouseDown += onmd1;
       }
     }
     else if (lk == button[3] )
@@ -65,7 +65,7 @@ internal sealed partial class _SmallBasicProgram
       Shapes.Remove(ttt);
       Shapes.Remove(ttt2);
       // onmdt2 takes the following mouse clicks and builds the triangle from them.
-      GraphicsWindow.MouseDown += new SmallBasicCallback(onmdt2);
+      GraphicsWindow.MouseDown += onmdt2;
     }
     else if (lk == button[4] )
     {
@@ -78,7 +78,7 @@ internal sealed partial class _SmallBasicProgram
       // The line tool sets the same flag as the triangle tool. Here the handler is attached before
       // the markers are removed, but the removal does not affect the handler.
       line = 1;
-      GraphicsWindow.MouseDown += new SmallBasicCallback(onmdl2);
+      GraphicsWindow.MouseDown += onmdl2;
       Shapes.Remove(ttt);
       Shapes.Remove(ttt2);
     }
@@ -184,8 +184,8 @@ internal sealed partial class _SmallBasicProgram
       shapec = shapec + 1;
       shapen[shapec] = shape;
       active = "T";
-      GraphicsWindow.MouseMove += new SmallBasicCallback(onmmb);
-      GraphicsWindow.MouseDown += new SmallBasicCallback(onmdb);
+      GraphicsWindow.MouseMove += onmmb;
+      GraphicsWindow.MouseDown += onmdb;
     }
     else if (lk == button[10] )
     {
@@ -206,8 +206,8 @@ internal sealed partial class _SmallBasicProgram
       shapec = shapec + 1;
       shapen[shapec] = shape;
       active = "T";
-      GraphicsWindow.MouseMove += new SmallBasicCallback(onmmtb);
-      GraphicsWindow.MouseDown += new SmallBasicCallback(onmdtb);
+      GraphicsWindow.MouseMove += onmmtb;
+      GraphicsWindow.MouseDown += onmdtb;
     }
     else if (lk == button[11] )
     {
@@ -228,8 +228,8 @@ internal sealed partial class _SmallBasicProgram
       active = "T";
       shapec = shapec + 1;
       shapen[shapec] = shape;
-      GraphicsWindow.MouseMove += new SmallBasicCallback(onmmmltb);
-      GraphicsWindow.MouseDown += new SmallBasicCallback(onmdmltb);
+      GraphicsWindow.MouseMove += onmmmltb;
+      GraphicsWindow.MouseDown += onmdmltb;
     }
     else if (lk == button[12] )
     {
@@ -250,8 +250,8 @@ internal sealed partial class _SmallBasicProgram
       shapec = shapec + 1;
       shapen[shapec] = shape;
       sbcode = sbcode + shape + " = Shapes.AddText(" + dd + text + dd + ")" + lf;
-      GraphicsWindow.MouseMove += new SmallBasicCallback(onmmte);
-      GraphicsWindow.MouseDown += new SmallBasicCallback(onmdte);
+      GraphicsWindow.MouseMove += onmmte;
+      GraphicsWindow.MouseDown += onmdte;
     }
     else if (lk == button[13] )
     {
@@ -335,8 +335,8 @@ internal sealed partial class _SmallBasicProgram
       }
       if (penstate == "on" )
       {
-        GraphicsWindow.MouseDown += new SmallBasicCallback(onmousedown);
-        GraphicsWindow.MouseMove += new SmallBasicCallback(onmousemove);
+        GraphicsWindow.MouseDown += onmousedown;
+        GraphicsWindow.MouseMove += onmousemove;
       }
     }
     else if (lk == button[14] )
@@ -388,8 +388,8 @@ internal sealed partial class _SmallBasicProgram
             active = "True";
             if (active )
             {
-              GraphicsWindow.MouseMove += new SmallBasicCallback(onmmasp);
-              GraphicsWindow.MouseDown += new SmallBasicCallback(onmdasp);
+              GraphicsWindow.MouseMove += onmmasp;
+              GraphicsWindow.MouseDown += onmdasp;
             }
             break;
           }
@@ -788,8 +788,8 @@ internal sealed partial class _SmallBasicProgram
             sss = "True";
             if (sss )
             {
-              GraphicsWindow.MouseMove += new SmallBasicCallback(ssmm);
-              GraphicsWindow.MouseDown += new SmallBasicCallback(ssmd);
+              GraphicsWindow.MouseMove += ssmm;
+              GraphicsWindow.MouseDown += ssmd;
             }
             break;
           }

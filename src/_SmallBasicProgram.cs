@@ -105,7 +105,6 @@ internal sealed partial class _SmallBasicProgram
         ntri = 0;
         nbutton = 0;
         ntb = 0;
-        ntb = 0;
         nim = 0;
         penstate = "off";
         penstate2 = "";
