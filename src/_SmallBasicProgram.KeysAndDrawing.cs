@@ -25,7 +25,7 @@ internal sealed partial class _SmallBasicProgram
 		// kept.
 		sss = ""; //turn of resizing
 		Controls.SetSize(list[item], wid, hei);
-		setsize();
+		tosourcename();
 		// wid and hei are the last values from ssmm, so the script gets the same size as the
 		// window shows.
 		sbcode += "Controls.SetSize(" + list[item] + "," + wid + "," + hei + ")" + lf;
@@ -340,7 +340,7 @@ internal sealed partial class _SmallBasicProgram
 	/// A triangle takes three clicks: line goes 1 to 2 to 3 and back to 0, one handler for each
 	/// step.
 	/// </summary>
-	internal static void onmdt2()
+	internal static void onmdtri()
 	{
 		if (line == 1){
 			// A 10x10 ellipse marks each clicked corner until the triangle exists.
@@ -350,11 +350,11 @@ internal sealed partial class _SmallBasicProgram
 			
 			Shapes.Move(ttt, x1, y1); //move the Shape the mousedown coordinates
 			line = 2;
-			GraphicsWindow.MouseDown += lala2; //keep calling "lala2() until no longer needed
-		}// continue with lala2
+			GraphicsWindow.MouseDown += onmdtri2; //keep calling onmdtri2() until no longer needed
+		}// continue with onmdtri2
 	}
 	
-	internal static void lala2()
+	internal static void onmdtri2()
 	{
 		if (line == 2){
 			ttt2 = Shapes.AddEllipse(10, 10);
@@ -363,10 +363,10 @@ internal sealed partial class _SmallBasicProgram
 			
 			Shapes.Move(ttt2, x2, y2);
 			line = 3;
-			GraphicsWindow.MouseDown += lala3; //keep calling lala3() until not needed
+			GraphicsWindow.MouseDown += onmdtri3; //keep calling onmdtri3() until not needed
 		}
 	}
-	internal static void lala3() //for create triangles, explanation above
+	internal static void onmdtri3() //for create triangles, explanation above
 	{
 		if (line == 3){ //third action, to create the triangle as a third step
 			x3 = GraphicsWindow.MouseX; //get the latest points/ coords in the x/y scale
@@ -399,9 +399,9 @@ internal sealed partial class _SmallBasicProgram
 		}
 	}
 	/// <summary>
-	/// Same first step as onmdt2, but it continues with lala instead of lala2.
+	/// Same first step as onmdtri, but it continues with onmdline2 instead of onmdtri2.
 	/// </summary>
-	internal static void onmdl2()
+	internal static void onmdline()
 	{
 		if (line == 1){
 			ttt = Shapes.AddEllipse(10, 10);
@@ -410,7 +410,7 @@ internal sealed partial class _SmallBasicProgram
 			
 			Shapes.Move(ttt, x1, y1);
 			line = 2;
-			GraphicsWindow.MouseDown += lala;
+			GraphicsWindow.MouseDown += onmdline2;
 		}
 	}
 }

@@ -1,7 +1,7 @@
 using Microsoft.SmallBasic.Library;
 sealed partial class _SmallBasicProgram
 {
-  internal static void lala()
+  internal static void onmdline2()
   {
     // A line is finished only on the second click. Resetting line to 0 makes the next click start
     // a new line, and setting active to "T" re-arms the move handlers.
@@ -227,7 +227,7 @@ sealed partial class _SmallBasicProgram
     }
   }
 
-  internal static void ss()
+  internal static void makecodepanel()
   {
     x1 = 0;
     x2 = 0;

@@ -7,7 +7,7 @@ internal sealed partial class _SmallBasicProgram
     /// start index is the prefix length plus one. The shared fields active, ellnum and i are
     /// overwritten.
     /// </summary>
-    internal static void setsize()
+    internal static void tosourcename()
     {
         // ellnum must start empty because the digits are appended to it. If an entry is only the
         // prefix with no digits, ellnum stays empty and the result has empty brackets, such as

@@ -64,8 +64,8 @@ internal sealed partial class _SmallBasicProgram
       line = 1;
       Shapes.Remove(ttt);
       Shapes.Remove(ttt2);
-      // onmdt2 takes the following mouse clicks and builds the triangle from them.
-      GraphicsWindow.MouseDown += onmdt2;
+      // onmdtri takes the following mouse clicks and builds the triangle from them.
+      GraphicsWindow.MouseDown += onmdtri;
     }
     else if (lk == button[4] )
     {
@@ -78,7 +78,7 @@ internal sealed partial class _SmallBasicProgram
       // The line tool sets the same flag as the triangle tool. Here the handler is attached before
       // the markers are removed, but the removal does not affect the handler.
       line = 1;
-      GraphicsWindow.MouseDown += onmdl2;
+      GraphicsWindow.MouseDown += onmdline;
       Shapes.Remove(ttt);
       Shapes.Remove(ttt2);
     }

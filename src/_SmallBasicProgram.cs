@@ -189,7 +189,7 @@ internal sealed partial class _SmallBasicProgram
         // Without this restore, shapes drawn later would use the strip's tinted brush instead of
         // the design colour.
         GraphicsWindow.BrushColor = backupbc;
-        ss();
+        makecodepanel();
         // The handlers are attached only after every button exists, so a click can never arrive
         // for a button that has not been created yet.
         GraphicsWindow.KeyDown += onkd;
