@@ -26,7 +26,7 @@ sealed partial class _SmallBasicProgram
       y3 = 0;
       // The line shape is stored in shapen at slot shapec. shapec is increased first, so slots
       // start at 1 and match the rectangle and ellipse slots.
-      shapen = Primitive.SetArrayValue(shapeline, shapen, shapec);
+      shapen[shapec] = shapeline;
       Shapes.Remove(ttt);
     }
   }
@@ -167,7 +167,7 @@ sealed partial class _SmallBasicProgram
       shapec += 1;
       // The shape is recorded in shapen before shape is cleared, because clearing it would lose
       // the reference.
-      shapen = Primitive.SetArrayValue(shape, shapen, shapec);
+      shapen[shapec] = shape;
       ellx = 0;
       elly = 0;
       rectx = 0;
@@ -215,7 +215,7 @@ sealed partial class _SmallBasicProgram
       sbcode = sbcode + "ell[" + nell + "] = Shapes.AddEllipse(" + width + "," + height + ")" + lf;
       sbcode = sbcode + "Shapes.Move(ell[" + nell + "]," + ellx + "," + elly + ")" + lf;
       shapec += 1;
-      shapen = Primitive.SetArrayValue(shape, shapen, shapec);
+      shapen[shapec] = shape;
       ellx = 0;
       elly = 0;
       rectx = 0;

@@ -27,7 +27,7 @@ internal sealed partial class _SmallBasicProgram
             {
                 ellnum = Text.GetSubText(list[item], 8, 1);
             }
-            list = Primitive.SetArrayValue( "ell[" + ellnum + "]", list, item);
+            list[item] = "ell[" + ellnum + "]";
         }
         else if (Text.StartsWith(list[item],  "Rectangle")) 
         {
@@ -45,7 +45,7 @@ internal sealed partial class _SmallBasicProgram
             // Rectangle names run one ahead of the rect array index, so "Rectangle3" becomes
             // "rect[2]". The subtraction turns the digit text into a number.
             ellnum = ellnum - 1;
-            list = Primitive.SetArrayValue( "rect[" + ellnum + "]", list, item);
+            list[item] = "rect[" + ellnum + "]";
         }
         else if (Text.StartsWith(list[item],  "Line")) 
         {
@@ -61,7 +61,7 @@ internal sealed partial class _SmallBasicProgram
             {
                 ellnum = Text.GetSubText(list[item], 5, 1);
             }
-            list = Primitive.SetArrayValue( "line[" + ellnum + "]", list, item);
+            list[item] = "line[" + ellnum + "]";
         }
         else if (Text.StartsWith(list[item],  "Triangle")) 
         {
@@ -77,7 +77,7 @@ internal sealed partial class _SmallBasicProgram
             {
                 ellnum = Text.GetSubText(list[item], 9, 1);
             }
-            list = Primitive.SetArrayValue( "tri[" + ellnum + "]", list, item);
+            list[item] = "tri[" + ellnum + "]";
         }
         else if (Text.StartsWith(list[item],  "Image")) 
         {
@@ -93,7 +93,7 @@ internal sealed partial class _SmallBasicProgram
             {
                 ellnum = Text.GetSubText(list[item], 6, 1);
             }
-            list = Primitive.SetArrayValue( "image[" + ellnum + "]", list, item);
+            list[item] = "image[" + ellnum + "]";
         }
         else if (Text.StartsWith(list[item],  "Button")) 
         {
@@ -112,7 +112,7 @@ internal sealed partial class _SmallBasicProgram
             // and the code panel's 3), so "Button22" becomes "button[1]". The subtraction turns the
             // collected digit text into a number.
             ellnum = ellnum - 21;
-            list = Primitive.SetArrayValue( "button[" + ellnum + "]", list, item);
+            list[item] = "button[" + ellnum + "]";
         }
         else if (Text.StartsWith(list[item],  "TextBox")) 
         {
@@ -128,7 +128,7 @@ internal sealed partial class _SmallBasicProgram
             {
                 ellnum = Text.GetSubText(list[item], 8, 1);
             }
-            list = Primitive.SetArrayValue( "tb[" + ellnum + "]", list, item);
+            list[item] = "tb[" + ellnum + "]";
         }
     }
 }

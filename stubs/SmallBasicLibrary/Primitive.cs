@@ -52,12 +52,6 @@ namespace Microsoft.SmallBasic.Library
             return text ?? "";
         }
 
-        public static Primitive SetArrayValue(Primitive value, Primitive array, Primitive index)
-        {
-            array[index] = value;
-            return array;
-        }
-
         public static bool ConvertToBoolean(Primitive value) => string.Equals(value.ToString(), "True", System.StringComparison.OrdinalIgnoreCase);
 
         public static implicit operator Primitive(string value) => new Primitive(value);
