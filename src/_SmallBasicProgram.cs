@@ -132,8 +132,8 @@ internal sealed partial class _SmallBasicProgram
         GraphicsWindow.BrushColor = "darkblue";
         GraphicsWindow.BackgroundColor = "teal";
         button[1] = Controls.AddButton("Add Ellipse", 0, 40);
-        button[2] = Controls.AddButton("Add" + Text.GetCharacter(10) + "Rectangle", 80, 40);
-        button[3] = Controls.AddButton("Add" + Text.GetCharacter(10) + "Triangle", 160, 40);
+        button[2] = Controls.AddButton("Add" + lf + "Rectangle", 80, 40);
+        button[3] = Controls.AddButton("Add" + lf + "Triangle", 160, 40);
         button[4] = Controls.AddButton("Add Line", 240, 40);
         button[5] = Controls.AddButton("Convert" + lf + "To SB", 320, 0);
         button[6] = Controls.AddButton("Change" + lf + "Brush Color", 400, 0);
