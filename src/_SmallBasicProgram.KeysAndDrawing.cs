@@ -5,16 +5,16 @@ using GUIDesigner;
 //_SmallbasicProgram.ssmd(), means the sub-routine ssmd in the class Program
 internal sealed partial class _SmallBasicProgram
 {
-	//ellipse-resize function "ssmd" == "mouse down", "ssmm" == "mouse move"
+	//item-resize function "ssmd" == "mouse down", "ssmm" == "mouse move"
 	internal static void ssmm()
 	{
 		//if not empty
-		if (sss) //if sss = "ssmm", start function
+		if (sss) //if sss = "True", resize
 		{
 			//wid = |ssx - MouseX|
-			wid = Math.Abs(ssx - GraphicsWindow.MouseX); //ssx gets selected by ssmd
-			//vid = |ssy - MouseY|
-			hei = Math.Abs(ssy - GraphicsWindow.MouseY); //ssy is set by ssmd
+			wid = Math.Abs(ssx - GraphicsWindow.MouseX); //ssx is set by the setsize action
+			//hei = |ssy - MouseY|
+			hei = Math.Abs(ssy - GraphicsWindow.MouseY); //ssy is set by the setsize action
 			Controls.SetSize(list[item], wid, hei);
 		} //end of if
 	} //end of subroutine mm
@@ -23,7 +23,7 @@ internal sealed partial class _SmallBasicProgram
 	{
 		// Clearing sss stops ssmm from resizing on later mouse moves; the size it set last is
 		// kept.
-		sss = ""; //turn of resizing
+		sss = ""; //turn off resizing
 		Controls.SetSize(list[item], wid, hei);
 		tosourcename();
 		// wid and hei are the last values from ssmm, so the script gets the same size as the
